@@ -308,7 +308,7 @@ public static class Scenes
 		return component;
 	}
 
-	private static void Set(object target, string name, object value)
+	public static void Set(object target, string name, object value)
 	{
 		for (var type = target.GetType(); type != null; type = type.BaseType)
 		{

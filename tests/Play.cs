@@ -41,8 +41,34 @@ public static class Play
 		Frames(after);
 	}
 
+	/// <summary>
+	/// Runs frames, with the keys held, until the condition holds; fails after max frames.
+	/// </summary>
+	public static int Until(System.Func<bool> condition, int max = 10000, params KeyCode[] held)
+	{
+		int frames = 0;
+		while (!condition())
+		{
+			Assert.True(frames++ < max, "condition not met in " + max + " frames");
+			Frames(1, held);
+		}
+		return frames;
+	}
+
 	public static T Get<T>(string name) where T : class
 	{
 		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	/// <summary>
+	/// A field's value, private ones included.
+	/// </summary>
+	public static object Field(object target, string name)
+	{
+		var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+		for (var type = target.GetType(); type != null; type = type.BaseType)
+			if (type.GetField(name, flags) is System.Reflection.FieldInfo field)
+				return field.GetValue(target);
+		throw new System.ArgumentException(name);
 	}
 }

@@ -213,7 +213,7 @@ namespace UnityEngine
 			{
 				foreach (var field in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				{
-					if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsNotSerialized && !field.IsInitOnly)
+					if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsInitOnly)
 					{
 						var value = field.GetValue(this);
 						field.SetValue(copy, value is Array array ? array.Clone() : value);
