@@ -55,6 +55,21 @@ public static class Play
 		return frames;
 	}
 
+	/// <summary>
+	/// Presses the key once every 30 frames until the condition holds.
+	/// </summary>
+	public static void PressUntil(System.Func<bool> condition, KeyCode key, int max = 20000)
+	{
+		for (int i = 0; !condition(); i++)
+		{
+			Assert.True(i < max, "condition not met in " + max + " frames");
+			if (i % 30 == 0)
+				Frames(1, key);
+			else
+				Frames(1);
+		}
+	}
+
 	public static T Get<T>(string name) where T : class
 	{
 		return GameObject.Find(name).GetComponent<T>();
