@@ -44,8 +44,8 @@ public static class Scenes
 	// Where the stage's parts stand along x; the player starts at PlayerStartX and walks right.
 	public const float PlayerStartX = -15f;
 	public const float MessageX = -12f;
-	public const float TutorialX = -5f;
-	public const float CoverBoxX = 0f;
+	public const float CoverBoxX = -8f;
+	public const float TutorialX = -3f;
 	public const float BatteryX = 25f;
 	public const float WetZoneX = 32f;
 	public const float Battery2X = 55f;
