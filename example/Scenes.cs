@@ -48,18 +48,18 @@ public static class Scenes
 	public const float TutorialX = -3f;
 	public const float BatteryX = 25f;
 	public const float WetZoneX = 32f;
-	public const float Battery2X = 55f;
-	public const float BearTrapX = 70f;
-	public const float SnipeX = 95f;
-	public const float AntennaX = 110f;
-	public const float ControlMachineX = 125f;
-	public const float GoalX = 150f;
+	public const float Battery2X = 60f;
+	public const float BearTrapX = 75f;
+	public const float SnipeX = 100f;
+	public const float AntennaX = 115f;
+	public const float ControlMachineX = 130f;
+	public const float GoalX = 155f;
 	public static readonly Vector3[] RespawnPoints =
 	{
-		new Vector3(-15f, 2f, 0f), new Vector3(20f, 2f, 0f), new Vector3(60f, 2f, 0f), new Vector3(100f, 2f, 0f), new Vector3(135f, 2f, 0f),
+		new Vector3(-15f, 2f, 0f), new Vector3(20f, 2f, 0f), new Vector3(65f, 2f, 0f), new Vector3(105f, 2f, 0f), new Vector3(140f, 2f, 0f),
 	};
-	// Guards: where each starts, and how far it walks (30, the code's default, where 0).
-	private static readonly (float x, float walk)[] Walkers = { (10f, 0f), (45f, 0f), (85f, 0f), (97f, 3f) };
+	// Guards: where each starts, and how far it walks to the left and back (the code's 30 where 0).
+	private static readonly (float x, float walk)[] Walkers = { (10f, 0f), (45f, 0f), (63f, 2f), (88f, 16f), (102f, 3f) };
 
 	public static void Register()
 	{
@@ -257,7 +257,7 @@ public static class Scenes
 		Add<flame_randomizer>(fire);
 		Add<fire_back_setter>(Obj("fire_back_setter", null, 5f), "fire_back", fire);
 		Add<fire_front_setter>(Obj("fire_front_setter", null, 40f), "fire_front", fire);
-		var thunder = Obj("thunderSilencer", null, 60f);
+		var thunder = Obj("thunderSilencer", null, 15f);
 		Add<AudioSource>(thunder);
 		Add<thunderSilencer>(thunder);
 		var bgm = Obj("BGMMannager");

@@ -36,9 +36,9 @@ public class UtilityTests
 	public void GetListObjectsOfTypeSeesLiveSceneObjectsOnly()
 	{
 		Play.Load("Stage1-1");
-		Assert.Equal(4, Utility.GetListObjectsOfType<moving_AI>().Count);
+		Assert.Equal(5, Utility.GetListObjectsOfType<moving_AI>().Count);
 		Object.Destroy(Play.Get<moving_AI>("Walker1").gameObject);
 		Play.Frames(1);
-		Assert.Equal(3, Utility.GetListObjectsOfType<moving_AI>().Count);
+		Assert.Equal(4, Utility.GetListObjectsOfType<moving_AI>().Count);
 	}
 }
