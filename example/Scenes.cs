@@ -157,26 +157,21 @@ public static class Scenes
 	/// </summary>
 	private static void Stage(string scene)
 	{
-		var effect = Prefab("effect");
-		Add<SpriteRenderer>(effect);
-		var effects = Enumerable.Repeat(effect, 8).ToArray();
+		var deadEffects = Enumerable.Repeat(Picture("dead_effect"), 8).ToArray();
+		var sparks = new[] { Picture("spark") };
 		var seUnit = Prefab("SE_unit");
 		Add<AudioSource>(seUnit);
-		var pictgram = Prefab("pictgram");
-		Add<SpriteRenderer>(pictgram);
+		var pictgram = Picture("pictgram");
 
 		var avenger = Obj("Avenger", null, PlayerStartX, 2f);
 		Add<BoxCollider2D>(avenger, "size", new Vector2(0.8f, 1f));
 		Add<Animator>(avenger);
 		Add<AudioSource>(avenger);
-		var knife = Prefab("knife");
-		Add<SpriteRenderer>(knife);
-		Add<Avenger>(avenger, "_knifePicture", knife, "_se", Clips("avenger_se", 7));
+		Add<Avenger>(avenger, "_knifePicture", Picture("knife"), "_se", Clips("avenger_se", 7));
 		Add<InputController>(Obj("InputController"));
 
 		var camera = Obj("Main Camera", null, -10f, 3f, -10f);
-		var scope = Prefab("snipe_scope");
-		Add<SpriteRenderer>(scope);
+		var scope = Picture("snipe_scope");
 		Add<scope_mover>(scope);
 		Add<Chaser>(camera, "_snipeScope", scope);
 
@@ -205,11 +200,9 @@ public static class Scenes
 		var ground = Prefab("ground");
 		ground.layer = LayerMask.NameToLayer("Ground");
 		Add<BoxCollider2D>(ground, "size", new Vector2(2.5f, 0.9f));
-		var back = Prefab("back_unit");
-		Add<SpriteRenderer>(back);
+		var back = Picture("back_unit");
 		Add<back_positioner>(back);
-		var front = Prefab("front_unit");
-		Add<SpriteRenderer>(front);
+		var front = Picture("front_unit");
 		Add<front_positioner>(front);
 		Add<Setter>(Obj("Setter"), "ground_unit", ground, "number_of_ground_unit", 80, "back_unit", back, "front_unit", front,
 			"number_of_back_unit", 10, "back_unit_altitude", 2f, "front_unit_altitude", -1f);
@@ -219,7 +212,7 @@ public static class Scenes
 			var walker = Obj("Walker" + (i + 1), null, Walkers[i].x);
 			Add<Animator>(walker);
 			Add<AudioSource>(walker);
-			var ai = Add<moving_AI>(walker, "_deadEffect", effects, "_se", new AudioClip("shot"));
+			var ai = Add<moving_AI>(walker, "_deadEffect", deadEffects, "_se", new AudioClip("shot"));
 			if (Walkers[i].walk > 0f)
 				Set(ai, "_walkDistance", Walkers[i].walk);
 		}
@@ -233,7 +226,7 @@ public static class Scenes
 		var battery = Gimmick("BatteryCore", BatteryX, pictgram);
 		Add<Animator>(battery);
 		Add<BatteryCore>(battery, "_se", Clips("lever", 2));
-		Add<WetZoneCore>(Obj("WetZoneCore", null, WetZoneX), "_battery", battery, "_lightning", effects.Take(2).ToArray(),
+		Add<WetZoneCore>(Obj("WetZoneCore", null, WetZoneX), "_battery", battery, "_lightning", new[] { Picture("lightning") },
 			"xRange", 6f, "yRange", 3f, "doesKillAvenger", true, "doesKillWalker", true);
 
 		var battery2 = Gimmick("Battery2Core", Battery2X, pictgram);
@@ -249,8 +242,8 @@ public static class Scenes
 
 		var antenna = Gimmick("AntenaCore", AntennaX, pictgram);
 		Add<Animator>(antenna);
-		Add<AntenaCore>(antenna, "_effectObject", effects.Take(2).ToArray(), "_endMessage", EndMessage("バリアが消えた。"), "_se", new AudioClip("thunder"));
-		Add<ControlMachineCore>(Gimmick("ControlMachineCore", ControlMachineX, pictgram), "_effectObject", effects.Take(2).ToArray(), "_se", new AudioClip("thunder"));
+		Add<AntenaCore>(antenna, "_effectObject", sparks, "_endMessage", EndMessage("バリアが消えた。"), "_se", new AudioClip("thunder"));
+		Add<ControlMachineCore>(Gimmick("ControlMachineCore", ControlMachineX, pictgram), "_effectObject", sparks, "_se", new AudioClip("thunder"));
 
 		var fire = Prefab("fire");
 		Add<Animator>(fire);
@@ -295,6 +288,16 @@ public static class Scenes
 	private static GameObject Prefab(string name)
 	{
 		return Engine.Prefab(new GameObject(name));
+	}
+
+	/// <summary>
+	/// A prefab that is only a blank picture.
+	/// </summary>
+	private static GameObject Picture(string name)
+	{
+		var picture = Prefab(name);
+		Add<SpriteRenderer>(picture);
+		return picture;
 	}
 
 	/// <summary>

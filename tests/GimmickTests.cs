@@ -2,24 +2,14 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Stage;
 
 public class GimmickTests
 {
-	private static Avenger Player { get { return Play.Get<Avenger>("Avenger"); } }
-	private static float X { get { return Player.transform.position.x; } }
-	private static moving_AI Walker(int n) { return Play.Get<moving_AI>("Walker" + n); }
-	private static float WalkerX(int n) { return Walker(n).transform.position.x; }
-	private static SpriteRenderer[] Clones(string name) { return Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.name == name + "(Clone)").ToArray(); }
 	private static SpriteRenderer Pictogram(float x) { return Clones("pictgram").Single(r => r.transform.position.x == x); }
 	private static Animator[] Fires { get { return Object.FindObjectsOfType<Animator>().Where(a => a.name == "fire(Clone)").ToArray(); } }
 	private static string Message { get { return Play.Get<Text>("Text").text; } }
 	private static InputController.eChaserInputState CameraInput { get { return Play.Get<InputController>("InputController").ChaserInput; } }
-
-	private static void WalkTo(float x)
-	{
-		var key = x > X ? KeyCode.RightArrow : KeyCode.LeftArrow;
-		Play.Until(() => key == KeyCode.RightArrow ? X >= x : X <= x, 5000, key);
-	}
 
 	[Fact]
 	public void PictogramFadesInNearAGimmickWhereCOperatesItOnce()
@@ -55,13 +45,12 @@ public class GimmickTests
 		WalkTo(Scenes.BatteryX);
 		Play.Press(KeyCode.C, 2);
 		Assert.Equal("lever_1", Play.Get<AudioSource>("BatteryCore").clip.name);
+		Assert.NotEmpty(Clones("lightning"));
 		// The player goes on, out of the way of Walker2, which comes back through the zone.
 		WalkTo(Scenes.WetZoneX + 8f);
 		Play.Until(() => Walker(2).IsKilled, 2000);
 		// xRange is the zone's full width: the guard walking in from the left dies on its edge.
 		Assert.InRange(WalkerX(2), Scenes.WetZoneX - 3f, Scenes.WetZoneX - 2.95f);
-		Play.Frames(60);
-		Assert.NotEmpty(Clones("effect"));
 		// The player in the zone dies too (Q held: every hit kills).
 		WalkTo(Scenes.WetZoneX + 2.95f);
 		Play.Frames(1, KeyCode.Q);
@@ -70,8 +59,9 @@ public class GimmickTests
 		Play.Load("Stage1-1");
 		WalkTo(Scenes.BatteryX);
 		Play.Press(KeyCode.C, 2);
-		Play.Press(KeyCode.C, 2);
+		Play.Press(KeyCode.C, 32);
 		Assert.False(Play.Get<BatteryCore>("BatteryCore").Conductive);
+		Assert.Empty(Clones("lightning"));
 		Assert.Equal("lever_0", Play.Get<AudioSource>("BatteryCore").clip.name);
 		WalkTo(Scenes.WetZoneX + 8f);
 		Play.Until(() => WalkerX(2) > Scenes.WetZoneX + 3f, 2000);
@@ -157,8 +147,7 @@ public class GimmickTests
 		Assert.True(Play.Get<AudioSource>("AntenaCore").isPlaying);
 		Play.Until(() => Message != "", 10);
 		Assert.Equal("<color=red>バロール</color>: バリアが消えた。", Message);
-		Play.Frames(20);
-		Assert.NotEmpty(Clones("effect"));
+		Assert.NotEmpty(Clones("spark"));
 		WalkTo(Scenes.ControlMachineX + 2f);
 		Play.Frames(20, KeyCode.RightArrow);
 		Assert.InRange(X, Scenes.ControlMachineX + 3f, Scenes.ControlMachineX + 3.11f);
@@ -252,6 +241,7 @@ public class GimmickTests
 		Play.Frames(59);
 		Assert.Equal(12, Fires.Length);
 		Assert.Equal(0f, Play.Get<AudioSource>("thunderSilencer").volume);
+		Assert.True(Play.Get<AudioSource>("BGMMannager").isPlaying);
 		Assert.Equal(61f / 120f, Play.Get<AudioSource>("BGMMannager").volume, 3);
 		WalkTo(10f);
 		Play.Frames(1);

@@ -1,18 +1,14 @@
-using System.Linq;
 using Assets.Constants;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Stage;
 
 public class StageTests
 {
-	private static Avenger Player { get { return Play.Get<Avenger>("Avenger"); } }
-	private static float X { get { return Player.transform.position.x; } }
-	private static float Y { get { return Player.transform.position.y; } }
-	private static moving_AI Walker1 { get { return Play.Get<moving_AI>("Walker1"); } }
+	private static moving_AI Walker1 { get { return Walker(1); } }
 	private static Vector3 Camera { get { return GameObject.Find("Main Camera").transform.position; } }
 	private static GameObject Knife { get { return GameObject.Find("knife(Clone)"); } }
-	private static int Effects { get { return Object.FindObjectsOfType<SpriteRenderer>().Count(r => r.name == "effect(Clone)"); } }
 
 	/// <summary>
 	/// Loads the stage and lets the player land at its start.
@@ -22,12 +18,6 @@ public class StageTests
 		Play.Load(scene);
 		Play.Frames(20);
 		Assert.Equal(0f, Y);
-	}
-
-	private static void WalkTo(float x)
-	{
-		var key = x > X ? KeyCode.RightArrow : KeyCode.LeftArrow;
-		Play.Until(() => key == KeyCode.RightArrow ? X >= x : X <= x, 5000, key);
 	}
 
 	[Fact]
@@ -105,7 +95,7 @@ public class StageTests
 		Play.Until(() => Player.IsHiddenAttacking, 40);
 		Play.Until(() => Walker1.IsKilled, 40);
 		Play.Frames(1);
-		Assert.Equal(2, Effects);
+		Assert.Equal(2, Clones("dead_effect").Length);
 	}
 
 	[Fact]
@@ -291,15 +281,16 @@ public class StageTests
 		Assert.Equal("Stage2-3", Application.loadedLevelName);
 	}
 
-	[Theory]
-	[InlineData(KeyCode.F12)]
-	[InlineData(KeyCode.Escape)]
-	public void QuitGoesBackToTheTitle(KeyCode key)
+	[Fact]
+	public void F12OrEscapeGoesBackToTheTitle()
 	{
-		Land();
-		Play.Press(key, 0);
-		Assert.Equal("title", Application.loadedLevelName);
-		Assert.Empty(Object.FindObjectsOfType<Respawner>());
+		foreach (var key in new[] { KeyCode.F12, KeyCode.Escape })
+		{
+			Land();
+			Play.Press(key, 0);
+			Assert.Equal("title", Application.loadedLevelName);
+			Assert.Empty(Object.FindObjectsOfType<Respawner>());
+		}
 	}
 
 	[Fact]

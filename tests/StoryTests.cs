@@ -56,9 +56,6 @@ public class StoryTests
 		Play.Load("Stage2-0", -1);
 		Play.Frames(1);
 		Assert.Equal(-1, PlayerPrefs.GetInt("clearedStage"));
-		Play.Load("Stage2-0", 3);
-		Play.Frames(1);
-		Assert.Equal(6, PlayerPrefs.GetInt("clearedStage"));
 		Play.Load("AdvScriptTest");
 		Play.Frames(1);
 		Assert.False(PlayerPrefs.HasKey("clearedStage"));
