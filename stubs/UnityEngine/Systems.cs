@@ -87,9 +87,10 @@ namespace UnityEngine
 
 	public static class LayerMask
 	{
-		private static readonly string[] layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Ground" };
-
-		public static int NameToLayer(string name) { return Array.IndexOf(layers, name); }
+		/// <summary>
+		/// The layers the game names: Ground is 8, as a first user layer; everything else is Default.
+		/// </summary>
+		public static int NameToLayer(string name) { return name == "Ground" ? 8 : 0; }
 
 		public static int GetMask(params string[] names) { return names.Sum(n => 1 << NameToLayer(n)); }
 	}
