@@ -95,10 +95,9 @@ public class Avenger : MonoBehaviour
 
 	public void Shotten()
 	{
-		// The local is true when the hit is ignored, so IsDead becomes its negation. Each call
-		// overwrites IsDead, so a later ignored hit clears an earlier death.
+		// The local is true when the hit is ignored; an ignored hit leaves an earlier death as it is.
 		var isDead = isDebug && !Input.GetKey(KeyCode.Q);
-		IsDead = !isDead;
+		IsDead = IsDead || !isDead;
 		// A grounded death stops motion at once; an airborne death keeps falling until
 		// PhysicsCoroutine lands it.
 		if (IsDead && !isJumping)

@@ -219,6 +219,22 @@ public class StageTests
 	}
 
 	[Fact]
+	public void HitIgnoredWithoutQLeavesAnEarlierDeathSoRStillRespawns()
+	{
+		Land();
+		WalkTo(Scenes.BatteryX);
+		Play.Press(KeyCode.C, 2);
+		WalkTo(Scenes.WetZoneX - 1f);
+		Play.Frames(1, KeyCode.Q);
+		Assert.True(Player.IsDead);
+		// The live zone goes on hitting him with Q let go.
+		Play.Frames(10);
+		Assert.True(Player.IsDead);
+		Play.Press(KeyCode.R, 31);
+		Assert.Equal(20f, X);
+	}
+
+	[Fact]
 	public void CameraFollowsWithinItsLimitsAndYFreesIt()
 	{
 		Land();
