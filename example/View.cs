@@ -43,7 +43,7 @@ public class View
 			if (sprite != null)
 				items[name] = (sprite.sprite == null ? "" : sprite.sprite.name) + " alpha " + F(sprite.color.a);
 		}
-		var bgm = GameObject.Find("BGM")?.GetComponent<AudioSource>();
+		var bgm = (GameObject.Find("BGM") ?? GameObject.Find("BGMMannager"))?.GetComponent<AudioSource>();
 		if (bgm != null && bgm.clip != null)
 			items["BGM"] = bgm.clip.name + " volume " + F(bgm.volume);
 		foreach (var person in Object.FindObjectsOfType<Person>())
@@ -51,6 +51,16 @@ public class View
 			var sprite = person.GetComponent<SpriteRenderer>();
 			items[person.name] = "x " + F(person.transform.position.x) + " alpha " + F(sprite.color.a) + (sprite.sprite == null ? "" : " " + sprite.sprite.name);
 		}
+		var staffRoll = GameObject.Find("Canvas/StaffRoll");
+		if (staffRoll != null)
+			items["Canvas/StaffRoll y"] = F(staffRoll.transform.position.y);
+		// Pictures instantiated during play, seen through their material; the scenery tiles only
+		// follow the camera.
+		var clones = Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.name.EndsWith("(Clone)")
+			&& r.GetComponent<back_positioner>() == null && r.GetComponent<front_positioner>() == null);
+		foreach (var group in clones.GroupBy(r => r.name))
+			foreach (var (picture, i) in group.Select((r, i) => (r, i)))
+				items[group.Key + (group.Count() > 1 ? " " + (i + 1) : "")] = "x " + F(picture.transform.position.x) + " y " + F(picture.transform.position.y) + " alpha " + F(picture.color.a * picture.material.color.a);
 		var avenger = GameObject.Find("Avenger")?.GetComponent<Avenger>();
 		if (avenger != null)
 			items["player"] = "x " + F(avenger.transform.position.x) + " y " + F(avenger.transform.position.y) + (avenger.IsDead ? " dead" : "") + " " + avenger.HidingState;
