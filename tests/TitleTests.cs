@@ -63,8 +63,13 @@ public class TitleTests
 		Play.Press(KeyCode.DownArrow, 59);
 		Assert.Equal("\n<b>New Game</b>\n\n\nStage Select\n\n\nback", Text(Menu));
 		Assert.Equal(1f, Alpha("Dim"));
+		var error = new System.IO.StringWriter();
+		var standardError = System.Console.Error;
+		System.Console.SetError(error);
 		Play.Frames(1);
-		// No scene of that name is in this code: nothing loads.
+		System.Console.SetError(standardError);
+		// No scene of that name is in this code: the stand-in reports the name and nothing loads.
+		Assert.StartsWith("Scene 'Stage1-0' couldn't be loaded", error.ToString());
 		Assert.Equal("title", Application.loadedLevelName);
 	}
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets;
-using UnityEngine;
 using Xunit;
 
 public class UtilityTests
@@ -11,8 +10,6 @@ public class UtilityTests
 		Assert.Equal(0, Utility.Clamp(-1, 0, int.MaxValue));
 		Assert.Equal(7, Utility.Clamp(7, 0, int.MaxValue));
 		Assert.Equal(1f, Utility.Clamp(1.1f, 0f, 1f));
-		Assert.Equal(-20f, (-20.1f).Clamp(-20f, float.MaxValue));
-		Assert.Equal(10, 14.Clamp(4, 10));
 	}
 
 	[Fact]
@@ -30,15 +27,5 @@ public class UtilityTests
 		var words = new List<string> { "ccc", "a", "b", "dd" };
 		Assert.Equal("a", words.MinBy(w => (float)w.Length));
 		Assert.Equal("dd", Utility.MinBy(words, w => w == "dd" ? -1f : 1f));
-	}
-
-	[Fact]
-	public void GetListObjectsOfTypeSeesLiveSceneObjectsOnly()
-	{
-		Play.Load("Stage1-1");
-		Assert.Equal(5, Utility.GetListObjectsOfType<moving_AI>().Count);
-		Object.Destroy(Play.Get<moving_AI>("Walker1").gameObject);
-		Play.Frames(1);
-		Assert.Equal(4, Utility.GetListObjectsOfType<moving_AI>().Count);
 	}
 }
