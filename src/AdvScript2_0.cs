@@ -55,7 +55,7 @@ public class AdvScript2_0 : AdvEngine
 		
 		fadeInPict("watcher_adv" , 30);
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 
@@ -63,7 +63,7 @@ public class AdvScript2_0 : AdvEngine
 		throwMessage("シャルロッテ","ふぁ……、なんだ？");
 		fadeInPict("avenger_adv_camisole" , 30);
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 		
@@ -75,35 +75,35 @@ public class AdvScript2_0 : AdvEngine
 		movePict("avenger_adv_standOrdinal" , personPosition.left);
 		fadeInPict("avenger_adv_standOrdinal" , 30);
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 		
 		changePict("avenger_adv_standOrdinal" , 7);
 		throwMessage("シャルロッテ","……はぁ？　この前、森にいた連中はつぶしたんじゃなかったのか？");
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 
 		throwMessage("バロール","別の部隊が現れたようだ。");
 		changePict("watcher_adv" , 0);
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 		
 		throwMessage("バロール","この前のより大規模な部隊が近くの町に現れ、暴れているそうだ。");
 		changePict("watcher_adv" , 1);
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 		
 		changePict("avenger_adv_standOrdinal" , 6);
 		throwMessage("シャルロッテ","……なんだよ、それ。");
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 		
@@ -111,14 +111,14 @@ public class AdvScript2_0 : AdvEngine
 		changePict("watcher_adv" , 0);
 		changePict("avenger_adv_standOrdinal" , 7);
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 		
 		throwMessage("バロール","準備はいいかい？");
 		changePict("watcher_adv" , 1);
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 

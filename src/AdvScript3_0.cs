@@ -46,7 +46,7 @@ public class AdvScript3_0 : AdvEngine
 		yield return new WaitForSeconds(30.0f/Application.targetFrameRate);
 		changePict("avenger_adv_camisole" , 2);
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 		
@@ -70,21 +70,21 @@ public class AdvScript3_0 : AdvEngine
 		changePict("watcher_adv" , 1);
 		throwMessage("バロール","わ、っと……。");
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 
 		changePict("watcher_adv" , 0);
 		throwMessage("バロール","食べ物を投げるのはどうかと思うなぁ。");
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 
 		fadeInPict("avenger_adv_camisole" , 30);
 		throwMessage("シャルロッテ","うるさい。");
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		// The message is not erased here. It stays on screen through the fade to black and is
 		// cleared later, after the portraits are moved.
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
@@ -111,33 +111,33 @@ public class AdvScript3_0 : AdvEngine
 		
 		throwMessage("バロール","……また手紙が来てたよ。");
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 
 		throwMessage("シャルロッテ","そうか。");
 		changePict("avenger_adv_standOrdinal" , 2);
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 		
 		throwMessage("シャルロッテ","内容は？");
 		changePict("avenger_adv_standOrdinal" , 0);
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 		
 		throwMessage("バロール","「敵の研究施設に潜入してデータを盗んで来い」だってさ。");
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 		
 		throwMessage("バロール","地下水道から敷地の中に入り込むそうだ。");
 		while (!(Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Z)))
-		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+		yield return null;
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
 

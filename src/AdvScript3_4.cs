@@ -41,7 +41,7 @@ public class AdvScript3_4 : AdvEngine {
 		changePict ("avenger_adv_standOrdinal", 0);
 		changePict ("watcher_adv", 0);
 		changeBGM (0, true);
-		// Every wait is counted in frames and divided by targetFrameRate. At the 60 set in Start,
+		// Every timed wait is counted in frames and divided by targetFrameRate. At the 60 set in Start,
 		// 60 frames is 1 second, 30 is 0.5 seconds and 1 is about one frame. All timings here
 		// depend on that rate.
 		yield return new WaitForSeconds(60.0f / (float)Application.targetFrameRate);
@@ -57,9 +57,9 @@ public class AdvScript3_4 : AdvEngine {
 		yield return new WaitForSeconds(45.0f / (float)Application.targetFrameRate);
 		throwMessage ("シャルロッテ", "……。バロール、これをここに差し込めばいいのか？");
 		// The scene waits here until Space, keypad Enter or Z is pressed. GetKeyDown is true only
-		// on the frame of the press, so the loop re-checks about once a frame.
+		// on the frame of the press, so the loop re-checks every frame.
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		// This extra frame lets the key-down that ended the loop above expire. Without it, the
 		// next wait loop would check on the same frame, see that press again and skip the next
@@ -68,7 +68,7 @@ public class AdvScript3_4 : AdvEngine {
 		eraseMessage ();
 		throwMessage ("バロール", "そうだね。そうしたらしばらくは情報のコピーに時間がかかる。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
@@ -77,7 +77,7 @@ public class AdvScript3_4 : AdvEngine {
 		changePict ("avenger_adv_standOrdinal", 7);
 		throwMessage ("バロール", "敵が入ってこないか、周囲を警戒していてくれ。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
@@ -88,7 +88,7 @@ public class AdvScript3_4 : AdvEngine {
 		yield return new WaitForSeconds(30.0f / (float)Application.targetFrameRate);
 		fadeOutPict ("avenger_adv_standOrdinal", 30);
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
@@ -102,7 +102,7 @@ public class AdvScript3_4 : AdvEngine {
 		StartCoroutine (totalFadeIn (90));
 		throwMessage ("シャルロッテ", "……");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
@@ -114,40 +114,40 @@ public class AdvScript3_4 : AdvEngine {
 		throwMessage ("シャルロッテ", "……？！");
 		changePict ("avenger_adv_standOrdinal", 7);
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		fadeInPict ("watcher_adv", 30);
 		throwMessage ("バロール", "どうした？");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "……いた。");
 		changePict ("avenger_adv_standOrdinal", 6);
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "……あいつだ！　あいつが……私の……！");
 		changePict ("avenger_adv_standOrdinal", 8);
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("バロール", "……？");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("バロール", "まさかロッティ、彼が君の探している……。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		// The 15-frame fade-out is covered by a 30-frame wait, so she is gone before the next line
@@ -163,7 +163,7 @@ public class AdvScript3_4 : AdvEngine {
 		// The 5-frame fade-in makes her reappear almost instantly, right after the sound effect.
 		fadeInPict ("avenger_adv_standOrdinal", 5);
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
@@ -171,61 +171,61 @@ public class AdvScript3_4 : AdvEngine {
 		changePict ("watcher_adv", 0);
 		changePict ("avenger_adv_standOrdinal", 7);
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "離せ！　バロール！");
 		changePict ("avenger_adv_standOrdinal", 8);
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("バロール", "……君を行かせるわけにはいかない。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "なんで！");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("バロール", "僕たちは最初に約束したはずだ。");
 		changePict ("watcher_adv", 1);
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("バロール", "狼の軍勢にまつわる仕事を回し報酬も払う。その代わりに命令を逸脱した行動はしない。");
 		changePict ("avenger_adv_standOrdinal", 7);
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("バロール", "忘れたとは言わせない。");
 		changePict ("watcher_adv", 0);
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "……ちっ。");
 		changePict ("avenger_adv_standOrdinal", 6);
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		ringSE (2);
 		throwMessage ("バロール", "……データの回収が終わった。戻るよ、ロッティ。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
@@ -253,13 +253,13 @@ public class AdvScript3_4 : AdvEngine {
 		fadeInPict ("watcher_adv", 30);
 		throwMessage ("バロール", "ロッティ、そろそろ聞かせてもらおうか。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("バロール", "あの男が何なのか。そして、君は何故あの男を追い続けているのか。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
@@ -302,13 +302,13 @@ public class AdvScript3_4 : AdvEngine {
 		yield return new WaitForSeconds(30.0f / (float)Application.targetFrameRate);
 		throwMessage ("シャルロッテ", "数年前、名もない小さな村での話だ。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "私は、そこで両親と暮らしていた。……月並みな言い方だが、結構幸せな暮らしだった。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		// This 90-frame pause replaces the usual one-frame gap. It holds the scene briefly before
 		// the fade to black.
@@ -324,14 +324,14 @@ public class AdvScript3_4 : AdvEngine {
 		yield return new WaitForSeconds(30.0f / (float)Application.targetFrameRate);
 		throwMessage ("シャルロッテ", "そこにある日突然、あいつらが現れた。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_standOpened", 2);
 		throwMessage ("シャルロッテ", "狼の仮面をかぶった男たちが、村の片っ端から火をつけて、手当たり次第村の人たちを殺していった。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
@@ -340,27 +340,27 @@ public class AdvScript3_4 : AdvEngine {
 		StartCoroutine (changeBackFade (5, 90));
 		throwMessage ("シャルロッテ", "私たちは、なんとか村の外れまで逃げてきて、ようやく隣町への道にたどり着いたその瞬間。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_standOpened", 4);
 		throwMessage ("シャルロッテ", "あの男が現れた。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_standOpened", 2);
 		throwMessage ("シャルロッテ", "父さんと母さんは私を逃がそうとして、あの男に殺された。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "その後何が起きたか私の記憶にはない。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
@@ -369,107 +369,107 @@ public class AdvScript3_4 : AdvEngine {
 		fadeInPict ("watcher_adv", 30);
 		throwMessage ("シャルロッテ", "目が覚めたときには、雨が降っていて、私の目にはこの印が刻まれていて、");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "ひとりぼっちになっていた。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_standOpened", 0);
 		throwMessage ("シャルロッテ", "なんとか立ち上がって、隣町まで逃げてきて、そうしたらそこもあいつらに破壊しつくされた後で。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "何日もあてどもなく歩いた。正直、飲まず食わずの日だっていくつもあった。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "でも、体の疲労とかは全然感じなくって。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_standOpened", 2);
 		throwMessage ("シャルロッテ", "おかしいな？　って思って、私はそのとき気づいたんだ。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "もう、私の心臓が動いていないということに。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("watcher_adv", 1);
 		throwMessage ("バロール", "……。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_standOpened", 3);
 		throwMessage ("シャルロッテ", "……ははっ、お前まだ気づいてなかったんだな。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_standOpened", 2);
 		throwMessage ("シャルロッテ", "もう、私はとうの昔に死んでいる。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_standOpened", 0);
 		throwMessage ("シャルロッテ", "なんとなくの直感なんだけれども、あの男に殺された後、私は何らかの力で甦った。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_standOpened", 2);
 		throwMessage ("シャルロッテ", "おそらく、あの兵士たちが動き続けているのと同じ力によって。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_standOpened", 1);
 		throwMessage ("シャルロッテ", "私が動き続けられるのは多分、私があの男を殺すまで。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_standOpened", 0);
 		throwMessage ("シャルロッテ", "もしくは、ぽっくりとある日、私の体はもう動かなくなるのかもしれない。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "あとどれだけ私が動いていられるのか、その猶予があるのかもわからない。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_standOpened", 2);
 		throwMessage ("シャルロッテ", "だから、早くあの男を見つけ出して、私のこの手で終わらせたいんだ。");
 		while(!Input.GetKeyDown(KeyCode.Space)&&!Input.GetKeyDown(KeyCode.KeypadEnter)&&!Input.GetKeyDown(KeyCode.Z)){
-			yield return new WaitForSeconds(1.0f / (float)Application.targetFrameRate);
+			yield return null;
 		}
 		// Hold 60 frames, then fade out over 60 frames. The 180-frame (3 s) wait outlasts the
 		// fade, so the level loads from a black screen.

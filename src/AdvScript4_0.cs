@@ -39,7 +39,7 @@ public class AdvScript4_0 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		// One more frame passes before the next line, so the same key press is not counted again
 		// by the next wait loop.
@@ -62,7 +62,7 @@ public class AdvScript4_0 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -71,7 +71,7 @@ public class AdvScript4_0 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -83,7 +83,7 @@ public class AdvScript4_0 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -93,7 +93,7 @@ public class AdvScript4_0 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -103,7 +103,7 @@ public class AdvScript4_0 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -113,7 +113,7 @@ public class AdvScript4_0 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();

@@ -43,7 +43,7 @@ public class AdvScript4_3 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -58,7 +58,7 @@ public class AdvScript4_3 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -68,7 +68,7 @@ public class AdvScript4_3 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -79,7 +79,7 @@ public class AdvScript4_3 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		// No one-frame guard here. The 120-frame (2 s) pause after the key press covers it, while
 		// the changed expression is shown with no text.
@@ -94,7 +94,7 @@ public class AdvScript4_3 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		// A 15-frame pause after this key press before the portrait fades out over 60 frames.
 		yield return new WaitForSeconds(15f/Application.targetFrameRate);
@@ -116,7 +116,7 @@ public class AdvScript4_3 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -126,7 +126,7 @@ public class AdvScript4_3 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -135,7 +135,7 @@ public class AdvScript4_3 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -144,7 +144,7 @@ public class AdvScript4_3 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -155,7 +155,7 @@ public class AdvScript4_3 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 
 		// After the last key press, 1 s passes before the final 120-frame fade-out.

@@ -34,7 +34,7 @@ public class AdvScript5_0 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -47,7 +47,7 @@ public class AdvScript5_0 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -59,7 +59,7 @@ public class AdvScript5_0 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 		eraseMessage ();
@@ -68,7 +68,7 @@ public class AdvScript5_0 : AdvEngine
 			Input.GetKeyDown(KeyCode.KeypadEnter) ||
 			Input.GetKeyDown(KeyCode.Z)))
 		{
-			yield return new WaitForSeconds(1f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1f/Application.targetFrameRate);
 

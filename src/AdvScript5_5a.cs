@@ -44,11 +44,11 @@ public class AdvScript5_5a : AdvEngine {
 		movePict("scar_adv",personPosition.right);
 		fadeInPict("scar_adv",60);
 		// Waits for Space, Return or Z before the next line. GetKeyDown is true only during the
-		// frame of the press, so the loop polls about once a frame.
+		// frame of the press, so the loop polls every frame.
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		// One extra frame after the press so the same key-down cannot also satisfy the next wait
 		// loop if it starts within the same frame.
@@ -63,7 +63,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -73,7 +73,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -83,7 +83,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -93,7 +93,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -103,7 +103,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -113,7 +113,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -124,7 +124,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -134,7 +134,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -144,7 +144,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -154,7 +154,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -165,7 +165,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -222,7 +222,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -232,7 +232,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -248,7 +248,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		// The 90-frame fade is matched by the 90-frame wait below so the portrait is gone before
@@ -282,7 +282,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -292,7 +292,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -304,7 +304,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();
@@ -314,7 +314,7 @@ public class AdvScript5_5a : AdvEngine {
 		while (!Input.GetKeyDown(KeyCode.Space) 
 		       && !Input.GetKeyDown(KeyCode.Return)
 		       && !Input.GetKeyDown(KeyCode.Z)) {
-			yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
+			yield return null;
 		}
 		yield return new WaitForSeconds(1.0f/Application.targetFrameRate);
 		eraseMessage();

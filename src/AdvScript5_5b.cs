@@ -54,7 +54,7 @@ public class AdvScript5_5b : AdvEngine {
 		// GetKeyDown is true only in the frame the key goes down, so the loop has to check once
 		// per frame or it could miss the press.
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		// This extra frame lets the frame of the press go by, so the same press cannot also end
 		// the next wait.
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
@@ -67,14 +67,14 @@ public class AdvScript5_5b : AdvEngine {
 		fadeInPict ("avenger_adv_knife", 60);
 		
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_knife", 0);
 		throwMessage ("シャルロッテ", "久しぶりだな、つってもお前は覚えてないだろうが。");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 
 		eraseMessage ();
@@ -82,14 +82,14 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("＜傷の男＞", "ああ、すまないね。僕は君のことが分からない。");
 		
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_knife", 1);
 		throwMessage ("シャルロッテ", "そうか。");
 		
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 
 		eraseMessage ();
@@ -97,7 +97,7 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("シャルロッテ", "まあ、そんなことどうでもいい。");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 
 		eraseMessage ();
@@ -105,7 +105,7 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("シャルロッテ", "お前の命をいただく。");
 		
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_knife", 0);
@@ -113,28 +113,28 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("＜傷の男＞", "仕事柄恨みを買われていたのは分かってる。");
 		
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("scar_adv", 3);
 		throwMessage ("＜傷の男＞", "そのために、できる限り身の回りを固めていたんだがね。");
 		
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("scar_adv", 2);
 		throwMessage ("＜傷の男＞", "……私の部下がたくさんいたはずなんだが。");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_knife", 1);
 		throwMessage ("シャルロッテ", "みんな殺したよ。");
 		
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		eraseMessage ();
 		changePict ("avenger_adv_knife", 0);
@@ -142,7 +142,7 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("＜傷の男＞", "そうか。");
 		
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("＜傷の男＞", "それはご苦労なことだったね。");
@@ -174,7 +174,7 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("シャルロッテ", "な……");
 		
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		eraseMessage ();
 		throwMessage ("＜傷の男＞", "な、何……？");
@@ -206,7 +206,7 @@ public class AdvScript5_5b : AdvEngine {
 		fadeInPict ("avenger_adv_standOrdinal", 30);
 		
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 
 		eraseMessage ();
@@ -218,14 +218,14 @@ public class AdvScript5_5b : AdvEngine {
 		changeBGM (2, true);
 		
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
 		throwMessage ("バロール", "……今が撃ち時だと思ってね。");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
@@ -233,7 +233,7 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("シャルロッテ", "なんで……、なんでお前が……");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
@@ -241,21 +241,21 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("シャルロッテ", "なんでお前が撃った！！　言え、バロール！！");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "あいつは、私の！　私が殺さなきゃならなかったんだぞ！！");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
 		throwMessage ("バロール", "わかってる。彼が君と、君の両親の仇で、");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
@@ -263,7 +263,7 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("バロール", "君がもう一度死んででも復讐を遂げたがっていたということも。");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
@@ -271,21 +271,21 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("バロール", "それでも。");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
 		throwMessage ("バロール", "君を死なせたくなかった。");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
 		throwMessage ("シャルロッテ", "……。");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
@@ -293,7 +293,7 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("シャルロッテ", "ふざ……けるなよ……。");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
@@ -301,14 +301,14 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("シャルロッテ", "ふざけるなよ！　バロール！！");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
 		throwMessage ("バロール", "すまない。僕のエゴだ。");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
@@ -316,14 +316,14 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("シャルロッテ", "……今からそちらに向かう。絶対に、絶対に許さないからな、バロール。");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
 		throwMessage ("バロール", "ああ。すまない。");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		
 		eraseMessage ();
@@ -331,7 +331,7 @@ public class AdvScript5_5b : AdvEngine {
 		throwMessage ("バロール", "君のことを待ってる。ロッティ。");
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		// A one-second pause after the last key press, before the fade starts.
 		yield return new WaitForSeconds (60.0f / Application.targetFrameRate);
 		// The fade runs for 120 frames and the wait below is 240 frames, so the screen is fully

@@ -23,7 +23,7 @@ public class AdvScriptTest : AdvEngine {
 
 		// Nothing has been shown yet, so this first wait holds the scene until a key is pressed.
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		//begin ADV
 		
@@ -33,7 +33,7 @@ public class AdvScriptTest : AdvEngine {
 		changePict ("avenger_adv_camisole", 0);
 		changePict ("avenger_adv_standOrdinal", 0);
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		changeBGM (0, true);
 		// The fade-in runs on its own, and the background and letter changes below happen while it
@@ -48,7 +48,7 @@ public class AdvScriptTest : AdvEngine {
 		fadeInPict ("avenger_adv_camisole", 30);
 
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		eraseMessage ();
 		changeBGM (1, true);
@@ -62,7 +62,7 @@ public class AdvScriptTest : AdvEngine {
 		fadeInPict ("avenger_adv_standOrdinal", 30);
 		
 		while (!Input.GetKeyDown (KeyCode.Space) && !Input.GetKeyDown (KeyCode.Return) && !Input.GetKeyDown (KeyCode.Z))
-			yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
+			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		changePict ("avenger_adv_standOrdinal", 3);
 		fadeOutPict ("avenger_adv_camisole", 30);
