@@ -65,7 +65,7 @@ public class AdvScriptTest : AdvEngine {
 			yield return null;
 		yield return new WaitForSeconds (1.0f / Application.targetFrameRate);
 		changePict ("avenger_adv_standOrdinal", 3);
-		fadeOutPict ("avenger_adv_camisole", 30);
+		fadeOutPict ("avenger_adv_standOrdinal", 30);
 		
 		// The 60-frame fade is started, and the scene waits 180 frames, which is 3 seconds at 60
 		// fps, before loading.

@@ -48,6 +48,11 @@ public class Battery2Core : MonoBehaviour {
 				RemainAutoPowerOnTime=AutoPowerOnTime;
 				Gimmick_Light.GetComponent<Light>().remainAutoPowerOnTime=AutoPowerOnTime;
 			}
+			else
+			{
+				RemainAutoPowerOnTime=0;
+				Gimmick_Light.GetComponent<Light>().remainAutoPowerOnTime=0;
+			}
 			
 			
 			

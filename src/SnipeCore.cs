@@ -38,10 +38,10 @@ public class SnipeCore : MonoBehaviour {
 			return false;
 		}
 		// Killed enemies get a huge distance so they lose to any live one; if all are killed, a
-		// dead one still wins the pick.
+		// dead one wins the pick and is turned down below.
 		var enemy=Utility.MinBy(enemys,u=>u.IsKilled?100000000.0f:((Vector2)u.transform.position - snipePos).magnitude);
-		// Locks on only within 4.5 units of the scope point.
-		if(((Vector2)enemy.transform.position - snipePos).magnitude < 4.5f)
+		// Locks on only to a live enemy within 4.5 units of the scope point.
+		if(!enemy.IsKilled && ((Vector2)enemy.transform.position - snipePos).magnitude < 4.5f)
 		{
             lockOnEnemy = enemy;
             return true;
