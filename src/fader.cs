@@ -36,7 +36,7 @@ public class fader : MonoBehaviour {
 						yield return null;
 				}
 		for (i = 0; i < fadeFrame; i++) {
-						((Graphic)GameObject.Find ("Canvas/back").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f * (i + 1) / fadeFrame);
+						GameObject.Find ("Canvas/back").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f * (i + 1) / fadeFrame);
 						yield return null;
 		}
 		// Sets level 1 only after the background is fully shown; until then titleManagement stays

@@ -217,8 +217,8 @@ public class titleManagement : MonoBehaviour {
 	private void menu_viewer(){
 		if (title_level == 2 || title_level == 3)
 		{
-			((Graphic)GameObject.Find("Canvas/SideMenu").GetComponent<Image>()).color = new Color (0.0f, 0.0f, 0.0f, 0.5f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer").GetComponent<Image>()).color = new Color (0.0f, 0.0f, 0.0f, 0.5f);
+			GameObject.Find("Canvas/SideMenu").GetComponent<Image>().color = new Color (0.0f, 0.0f, 0.0f, 0.5f);
+			GameObject.Find("Canvas/SceneViewer").GetComponent<Image>().color = new Color (0.0f, 0.0f, 0.0f, 0.5f);
 			if (choosen_menu == 0)
 			{
 				GameObject.Find("Canvas/SideMenu/SideMenuText").GetComponent<Text>().text ="\n<b>New Game</b>\n\n\nStage Select\n\n\nback";
@@ -237,8 +237,8 @@ public class titleManagement : MonoBehaviour {
 		}
 		else
 		{
-			((Graphic)GameObject.Find("Canvas/SideMenu").GetComponent<Image>()).color = new Color (0.5f, 0.5f, 0.5f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer").GetComponent<Image>()).color = new Color (0.5f, 0.5f, 0.5f, 0.0f);
+			GameObject.Find("Canvas/SideMenu").GetComponent<Image>().color = new Color (0.5f, 0.5f, 0.5f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer").GetComponent<Image>().color = new Color (0.5f, 0.5f, 0.5f, 0.0f);
 			GameObject.Find("Canvas/SideMenu/SideMenuText").GetComponent<Text>().text =string.Empty;
 		}
 
@@ -269,59 +269,59 @@ public class titleManagement : MonoBehaviour {
 	private void scene_viewer(){
 		if (title_level == 3)
 		{
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage01").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage02").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage03").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage04").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage05").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage06").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage07").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage08").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage09").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage10").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage11").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage12").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage13").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage14").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage15").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage16").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage17").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage18").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage19").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage20").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage21").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage22").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage23").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage24").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage25").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage01").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage02").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage03").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage04").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage05").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage06").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage07").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage08").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage09").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage10").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage11").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage12").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage13").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage14").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage15").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage16").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage17").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage18").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage19").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage20").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage21").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage22").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage23").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage24").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage25").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 		}
 		else
 		{
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage01").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage02").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage03").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage04").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage05").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage06").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage07").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage08").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage09").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage10").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage11").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage12").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage13").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage14").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage15").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage16").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage17").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage18").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage19").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage20").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage21").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage22").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage23").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage24").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
-			((Graphic)GameObject.Find("Canvas/SceneViewer/SceneImage25").GetComponent<Image>()).color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage01").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage02").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage03").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage04").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage05").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage06").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage07").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage08").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage09").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage10").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage11").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage12").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage13").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage14").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage15").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage16").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage17").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage18").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage19").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage20").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage21").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage22").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage23").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage24").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
+			GameObject.Find("Canvas/SceneViewer/SceneImage25").GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, 0.0f);
 		}
 	}
 	
