@@ -191,7 +191,7 @@ public class Avenger : MonoBehaviour
 		if (killableEnemys.Count == 0)
 			return null;
 		moving_AI nearestEnemy = killableEnemys.MinBy((moving_AI i) =>
-			Mathf.Abs((i.transform.position.x - transform.position.x)));
+			Mathf.Abs(i.transform.position.x - transform.position.x));
 		return nearestEnemy;
 	}
 
@@ -279,8 +279,7 @@ public class Avenger : MonoBehaviour
 		GetComponent<AudioSource>().clip = SE[4];
 		GetComponent<AudioSource>().Play();
 
-		// ThrowRange is reused as a frame count here: 30 frames, half a second at 60 fps.
-		yield return new WaitForSeconds(ThrowRange / Application.targetFrameRate);
+		yield return new WaitForSeconds(30f / Application.targetFrameRate);
 		yield return StartCoroutine(AssassinateActCoroutine());
 		IsAttacking = false;
 	}
@@ -302,13 +301,13 @@ public class Avenger : MonoBehaviour
 			GetComponent<AudioSource>().clip = SE[0];
 			GetComponent<AudioSource>().Play();
 
-			yield return new WaitForSeconds(ThrowRange / Application.targetFrameRate);
+			yield return new WaitForSeconds(30f / Application.targetFrameRate);
 			// The argument is true when the player faces right.
-			killedEnemy.GetComponent<moving_AI>().KnifeKilled(lookDirection == Vector3.right);
+			killedEnemy.KnifeKilled(lookDirection == Vector3.right);
 
 			GetComponent<AudioSource>().clip = SE[1];
 			GetComponent<AudioSource>().Play();
-			yield return new WaitForSeconds(ThrowRange / Application.targetFrameRate);
+			yield return new WaitForSeconds(30f / Application.targetFrameRate);
 			IsHiddenAttacking = false;
 		}
 	}
@@ -343,13 +342,13 @@ public class Avenger : MonoBehaviour
 		// ahead.
 		if (distanceKilledEnemy.magnitude < ThrowRange)
 		{
-			yield return new WaitForSeconds(ThrowRange / Application.targetFrameRate);
+			yield return new WaitForSeconds(30f / Application.targetFrameRate);
 
 			GetComponent<AudioSource>().clip = SE[2];
 			GetComponent<AudioSource>().Play();
 
 			KnifeLand_Hit(killedEnemy);
-			killedEnemy.GetComponent<moving_AI>().ThrowKilled(lookDirection == Vector3.right);
+			killedEnemy.ThrowKilled(lookDirection == Vector3.right);
 		}
 		else
 		{

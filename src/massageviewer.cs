@@ -29,11 +29,11 @@ public class massageviewer : MonoBehaviour
 
 	void dequeue()
 	{
-		for(int check_num = 0; check_num < ((64) - 1); check_num++)
+		for(int check_num = 0; check_num < 64 - 1; check_num++)
 		{
 			massageQueue[check_num] = massageQueue[check_num + 1];
 		}
-		massageQueue[(64)- 1] = string.Empty;
+		massageQueue[64 - 1] = string.Empty;
 		data_num--;
 		if(data_num < 0)
 		{

@@ -21,8 +21,7 @@ public class scope_mover : MonoBehaviour {
 		switch (inputController.ChaserInput) 
 		{
 			case InputController.eChaserInputState.CameraMoveModeMoveLeft:
-			// Same step size as CameraMoveSpeed, negative for left.
-			this.transform.Translate(-0.2f, 0, 0);
+			this.transform.Translate(-CameraMoveSpeed, 0, 0);
 			break;
 		case InputController.eChaserInputState.CameraMoveModeMoveRight:
 			this.transform.Translate(CameraMoveSpeed, 0, 0);
@@ -31,8 +30,7 @@ public class scope_mover : MonoBehaviour {
 			this.transform.Translate(0, CameraMoveSpeed, 0);
 			break;
 		case InputController.eChaserInputState.CameraMoveModeMoveDown:
-			// Same step size as CameraMoveSpeed, negative for down.
-			this.transform.Translate(0, -0.2f, 0);
+			this.transform.Translate(0, -CameraMoveSpeed, 0);
 			break;
 		case InputController.eChaserInputState.CameraMoveModeNoMove:
 			break;

@@ -78,7 +78,7 @@ public class tutorialGimmick : MonoBehaviour {
 			Color color = pictgram.GetComponent<SpriteRenderer>().material.color;
 			// Cosine easing: fade_rate 0 gives alpha 0, 0.5 gives 0.5, 1 gives 1, so a full fade
 			// takes 20 frames at 0.05 per frame.
-			color.a = (1 - Mathf.Cos(fade_rate * 3.14159265359f)) * 0.5f;
+			color.a = (1 - Mathf.Cos(fade_rate * Mathf.PI)) * 0.5f;
 			pictgram.GetComponent<SpriteRenderer>().material.color = color;
 			yield return null;
 		}
