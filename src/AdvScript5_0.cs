@@ -89,10 +89,10 @@ public class AdvScript5_0 : AdvEngine
 	/// </summary>
 	IEnumerator deleteWorldMap()
 	{
-		GameObject dim = GameObject.Find ("sekaichizu_kai");
+		GameObject worldMap = GameObject.Find ("sekaichizu_kai");
 		for(int i=0;i<120;i++)
 		{
-			dim.GetComponent<SpriteRenderer> ().color = new Color(1,1,1,(1 - (1f * (i + 1)/ 120)));
+			worldMap.GetComponent<SpriteRenderer> ().color = new Color(1,1,1,(1 - (1f * (i + 1)/ 120)));
 			yield return null;
 		}
 	}

@@ -48,9 +48,9 @@ public class AntenaCore : MonoBehaviour {
 		{
 			// Once active, the Avenger is kept no farther than 3 units to the right of the core;
 			// at 5 units right it is moved back by 2.
-			float p=avenger.transform.position.x - this.transform.position.x - 3.0f;
-			if(p>0.0f){
-				avenger.transform.position += Vector3.left * p;
+			float overrun=avenger.transform.position.x - this.transform.position.x - 3.0f;
+			if(overrun>0.0f){
+				avenger.transform.position += Vector3.left * overrun;
 			}
 		}
 		

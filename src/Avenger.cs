@@ -95,9 +95,9 @@ public class Avenger : MonoBehaviour
 
 	public void Shotten()
 	{
-		// The local is true when the hit is ignored; an ignored hit leaves an earlier death as it is.
-		var isDead = isDebug && !Input.GetKey(KeyCode.Q);
-		IsDead = IsDead || !isDead;
+		// An ignored hit leaves an earlier death as it is.
+		var isIgnored = isDebug && !Input.GetKey(KeyCode.Q);
+		IsDead = IsDead || !isIgnored;
 		// A grounded death stops motion at once; an airborne death keeps falling until
 		// PhysicsCoroutine lands it.
 		if (IsDead && !isJumping)

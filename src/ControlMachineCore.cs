@@ -39,9 +39,9 @@ public class ControlMachineCore : MonoBehaviour {
 		{
 			// Keeps the Avenger no farther than 3 units right of the machine while the barrier is
 			// up.
-			float p=avenger.transform.position.x - this.transform.position.x - 3.0f;
-			if(p>0.0f){
-				avenger.transform.position += Vector3.left * p;
+			float overrun=avenger.transform.position.x - this.transform.position.x - 3.0f;
+			if(overrun>0.0f){
+				avenger.transform.position += Vector3.left * overrun;
 			}
 		}
 		

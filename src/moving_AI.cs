@@ -126,10 +126,10 @@ public class moving_AI : MonoBehaviour {
 		
 		// Positive only when the player is on the side the guard faces; the range
 		// 0..VisibilityWidth thus excludes anyone behind.
-		var distanceVector = (avenger.transform.position - transform.position).x * LookDirection.x;
+		var distanceWidth = (avenger.transform.position - transform.position).x * LookDirection.x;
 		var distanceHeight = avenger.transform.position.y - transform.position.y;
 
-		if(Assets.Utility.IsBetween(distanceVector,  0, VisibilityWidth)
+		if(Assets.Utility.IsBetween(distanceWidth,  0, VisibilityWidth)
 		   && Assets.Utility.IsBetween(distanceHeight, - VisibilityHeight, VisibilityHeight)){
 			var aveScript = avenger.GetComponent<Avenger>();
 			if(!aveScript.IsDead && !aveScript.IsHiddenAttacking){
